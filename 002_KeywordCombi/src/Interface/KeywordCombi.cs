@@ -1,0 +1,117 @@
+using System;
+using System.Net;
+using System.IO;
+using System.Text;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+
+namespace KeywordCombi.Interface
+{
+	public partial class CharacterMap
+	{
+		private static Dictionary<char, char> keywordCharMap;
+		public CharacterMap() {
+		}
+
+		public static byte[] unicode2ksc5601(string text) {
+			List<byte> result = new List<byte>();
+
+			foreach(char ch in text) {
+				if (keywordCharMap.ContainsKey(ch)) {
+					char code = keywordCharMap[ch];
+					result.Add((byte)(code >> 8));
+					result.Add((byte)(code & 0xff));
+				} else if (ch < 0xff) {
+					result.Add((byte)ch);
+				} else {
+					throw new System.ApplicationException(Message.No_Mapping_Information + ch);
+				}
+			}
+
+			return result.ToArray();
+
+		}
+
+	}
+
+
+	#region 사용자 정보 클래스
+	public class UserData
+	{
+		public string strUserID;
+		public string strUserPW;
+		public string strAuthKey;
+		public string strServiceEnddate;
+
+		public UserData()
+		{
+			strUserID = "";
+			strUserPW = "";
+			strAuthKey = "";
+			strServiceEnddate = "";
+		}
+	}
+	#endregion
+
+	#region WEB LIB CLASS
+	/// <summary>
+	/// 웹 대행 클래스
+	/// </summary>
+	/// 
+	public class WebAgent
+	{
+		public WebAgent()
+		{
+		}
+
+		///////////////////////////////////////////////////////////////
+		//
+		// Function Name : GetPostData
+		// Date          : 2012.03.16
+		// Description   : Indicates the web access function
+		//
+		// Arguments     :  serverAddress - Indicate server address
+		//                  postData      - parameter
+		//                  strRevData    - Recived data
+		//
+		// Returns Value :  true        - Success
+		//                  false       - Fail
+		///////////////////////////////////////////////////////////////
+		public static bool GetPostData(string serverAddress, string postData, ref string strRevData, ref string strErrMsg)
+		{
+			bool bRes = true;
+			try
+			{
+				HttpWebRequest httpReq = (HttpWebRequest)WebRequest.Create(serverAddress);
+
+				httpReq.Method = "POST";
+				httpReq.ContentLength = postData.Length;
+				httpReq.ContentType = "application/x-www-form-urlencoded";
+
+				StreamWriter swReq = new StreamWriter(httpReq.GetRequestStream());
+
+				byte[] bytes = System.Text.Encoding.Default.GetBytes(postData);
+
+				// Send parameter
+				swReq.Write(postData);
+				swReq.Close();
+
+				// wait response from http server
+				HttpWebResponse httpResp = (HttpWebResponse)httpReq.GetResponse();
+				StreamReader srRes = new StreamReader(httpResp.GetResponseStream());
+				strRevData = srRes.ReadToEnd();
+
+				// Connection close.
+				httpResp.Close();
+				srRes.Close();
+			}
+			catch (WebException e)
+			{
+				strErrMsg = e.Message + "\nInvalid Date Error. (returned -3999)";
+				bRes = false;
+			}
+			return bRes;
+		}
+	}
+	#endregion
+}
