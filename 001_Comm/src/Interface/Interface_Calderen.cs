@@ -1,3 +1,5 @@
+using KeywordCombi.Interface;
+
 namespace Comm.Interface
 {
     public  class Interface_Calderen 

@@ -9,12 +9,25 @@ namespace KeywordCombi.Interface
 {
 	public partial class CharacterMap
 	{
-		private static Dictionary<char, char> keywordCharMap;
 		public CharacterMap() {
 		}
 
 		public static byte[] unicode2ksc5601(string text) {
 			List<byte> result = new List<byte>();
+
+			if (keywordCharMap == null) {
+				// 유니코드 -> KS C 5601 (EUC-KR 2바이트 영역 A1A1-FEFE) 매핑 생성
+				Dictionary<char, char> charMap = new Dictionary<char, char>();
+				Encoding ksc5601 = Encoding.GetEncoding(51949);
+				for (int high = 0xA1; high <= 0xFE; high++) {
+					for (int low = 0xA1; low <= 0xFE; low++) {
+						char[] chars = ksc5601.GetChars(new byte[] { (byte)high, (byte)low });
+						if (chars.Length == 1 && chars[0] != '?' && chars[0] != '\uFFFD' && !charMap.ContainsKey(chars[0]))
+							charMap[chars[0]] = (char)((high << 8) | low);
+					}
+				}
+				keywordCharMap = charMap;
+			}
 
 			foreach(char ch in text) {
 				if (keywordCharMap.ContainsKey(ch)) {

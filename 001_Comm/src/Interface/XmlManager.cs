@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.Security.Cryptography;
+using Comm.Interface;
 
 namespace KeywordCombi.Interface {
 	public class XmlManager {

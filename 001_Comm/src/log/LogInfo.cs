@@ -36,7 +36,7 @@ namespace Comm.log
             roller.Name = "MainFileForm";
             roller.File = PATH;
             roller.AppendToFile = true;
-            roller.StaticLogFileName = true;
+            roller.StaticLogFileName = false;
             roller.CountDirection = 1;
             roller.RollingStyle = RollingFileAppender.RollingMode.Date;
             roller.LockingModel = new FileAppender.MinimalLock();
