@@ -22,9 +22,11 @@ case "${1:-test}" in
   test)
     stub_server 2>/dev/null
     runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
-    gui mono "$runner" tests/bin/Debug/net48/KeywordCombi.Tests.dll -noshadow | tee tests/bin/results.txt
+    status=0
+    gui mono "$runner" tests/bin/Debug/net48/KeywordCombi.Tests.dll -noshadow | tee tests/bin/results.txt || status=$?
     read -r total errors failed skipped <<< "$(grep -o 'Total: .*Skipped: [0-9]*' tests/bin/results.txt | tr -dc '0-9 ')"
-    echo "Tests: $((total - errors - failed - skipped)) passed, $((errors + failed)) failed, $skipped skipped" ;;
+    echo "Tests: $((total - errors - failed - skipped)) passed, $((errors + failed)) failed, $skipped skipped"
+    exit $status ;;
   start)
     stub_server
     gui mono 002_KeywordCombi/bin/Debug/net48/KeywordCombi.exe ;;
