@@ -3,8 +3,8 @@
 # example DB TEXT (the library's example). Installs what is missing first.
 set -euo pipefail
 cd "$(dirname "$0")"
-dpkg -s mono-complete xvfb libsqlite3-0 >/dev/null 2>&1 ||
-  { apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete xvfb libsqlite3-0; }
+dpkg -s mono-complete xvfb xauth libsqlite3-0 >/dev/null 2>&1 ||
+  { apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete xvfb xauth libsqlite3-0; }
 dotnet build -v q -nologo tests/KeywordCombi.Tests.csproj
 dotnet build -v q -nologo 001_Comm/example/Example.csproj
 export MONO_IOMAP=all
