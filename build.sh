@@ -11,7 +11,7 @@ export MONO_IOMAP=all
 
 # The stand-in server (stubs/server.py) answers for the vendor's server and the keyword service.
 stub_server() {
-  python3 stubs/server.py "${STUB_PORT:-18080}" "$@" &
+  python3 stubs/server.py "${STUB_PORT:-18080}" &
   trap "kill $! 2>/dev/null" EXIT
   until (exec 3<>/dev/tcp/127.0.0.1/"${STUB_PORT:-18080}") 2>/dev/null; do sleep 0.1; done
   export http_proxy=http://127.0.0.1:${STUB_PORT:-18080}
