@@ -2,7 +2,7 @@
 """Stand-in for the vendor's account and licence server and for the related-keyword web service.
 
 The program reaches it through http_proxy, so it answers for any host by the request's path:
-  POST .../dataLoader/<name>  fields=<XML, every character written as %%XX by Base.UrlEncode>
+  POST .../dataLoader/<name>  fields=<XML, every character written as %XX by Base.UrlEncode>
        userLogin: a non-empty USERID signs in and gets a fresh AUTH_KEY; an empty one is refused.
        userLogout: 0 for an AUTH_KEY that it issued (once), refused otherwise.
        validationInfo, serviceInfo, openAPIKeyInfo: a licence server stand-in, so always refused.
@@ -41,8 +41,7 @@ class Handler(BaseHTTPRequestHandler):
         name = urlsplit(self.path).path.rsplit("/", 1)[-1]
         body = self.rfile.read(int(self.headers.get("Content-Length", 0))).decode("utf-8")
         try:
-            xml = "".join(chr(int(code, 16)) for code in body.partition("fields=")[2].split("%%")[1:])
-            request = ET.fromstring(xml)
+            request = ET.fromstring(parse_qs(body).get("fields", [""])[0])
             field = lambda tag: base64.b64decode(request.findtext(tag) or "").decode("utf-8")
         except (ValueError, ET.ParseError):
             return self.result(900, "The request could not be read.")

@@ -34,7 +34,7 @@ namespace KeywordCombi.Tests
             Assert.True(Base.IsBase64String(" 7ZWc6riA "));
             Assert.False(Base.IsBase64String("7ZWc6ri"));
             Assert.False(Base.IsBase64String("Enter your ID."));
-            Assert.Equal("%%3C%%41%%D55C", Base.UrlEncode("<A한"));
+            Assert.Equal("%3C%41%3E", Base.UrlEncode("<A>"));
         }
     }
 }

@@ -37,6 +37,14 @@ namespace KeywordCombi.Tests
         }
 
         [Fact]
+        public void KoreanPostDataIsSentWhole()
+        {
+            string strRevData = "", strErrMsg = "";
+            Assert.True(WebAgent.GetPostData(Comm.Interface.Base.strCalderen_Url + "/dataLoader/userLogin", "fields=한글", ref strRevData, ref strErrMsg));
+            Assert.Contains("<RESULT>900</RESULT>", strRevData);
+        }
+
+        [Fact]
         public void UnreachableServerGivesMinusOne()
         {
             IWebProxy proxy = WebRequest.DefaultWebProxy;

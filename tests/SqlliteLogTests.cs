@@ -39,6 +39,8 @@ namespace KeywordCombi.Tests
             SqlliteCtrl.TableControl("SELECT * FROM no_such_table", ref bResult);
             Assert.False(bResult);
             Assert.Contains("no such table", SqlliteCtrl.GetMessageInfo());
+            SqlliteCtrl.RecordControl("INSERT INTO no_such_record VALUES (1)");
+            Assert.Contains("no such table: no_such_record", SqlliteCtrl.GetMessageInfo());
         }
 
         [Fact]

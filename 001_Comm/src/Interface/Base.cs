@@ -50,7 +50,7 @@ namespace Comm.Interface
         public static bool IsBase64String(string base64String)
         {
             base64String = base64String.Trim();
-            return (base64String.Length % 4 == 0) && Regex.IsMatch(base64String, @"^[a-zA-Z0-9\+/]*={0,3}$", RegexOptions.None);            
+            return (base64String.Length % 4 == 0) && Regex.IsMatch(base64String, @"^[a-zA-Z0-9\+/]*={0,2}$", RegexOptions.None);            
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace Comm.Interface
                 {
                     int a = Convert.ToInt32(s);
                     string x = String.Format("%{0:X}", a);
-                    strResult = strResult + "%" + x;
+                    strResult = strResult + x;
                 }
             }
             

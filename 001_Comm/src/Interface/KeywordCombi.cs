@@ -98,7 +98,7 @@ namespace KeywordCombi.Interface
 				HttpWebRequest httpReq = (HttpWebRequest)WebRequest.Create(serverAddress);
 
 				httpReq.Method = "POST";
-				httpReq.ContentLength = postData.Length;
+				httpReq.ContentLength = System.Text.Encoding.UTF8.GetByteCount(postData);
 				httpReq.ContentType = "application/x-www-form-urlencoded";
 
 				StreamWriter swReq = new StreamWriter(httpReq.GetRequestStream());
@@ -110,13 +110,15 @@ namespace KeywordCombi.Interface
 				swReq.Close();
 
 				// wait response from http server
-				HttpWebResponse httpResp = (HttpWebResponse)httpReq.GetResponse();
-				StreamReader srRes = new StreamReader(httpResp.GetResponseStream());
-				strRevData = srRes.ReadToEnd();
+				using (HttpWebResponse httpResp = (HttpWebResponse)httpReq.GetResponse())
+				using (StreamReader srRes = new StreamReader(httpResp.GetResponseStream()))
+				{
+					strRevData = srRes.ReadToEnd();
 
-				// Connection close.
-				httpResp.Close();
-				srRes.Close();
+					// Connection close.
+					httpResp.Close();
+					srRes.Close();
+				}
 			}
 			catch (WebException e)
 			{

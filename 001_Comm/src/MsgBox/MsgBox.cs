@@ -8,6 +8,7 @@ namespace Comm.MsgBox
     {
         private IWin32Window window;
         private IntPtr m_Hook = (IntPtr) 0;                     //Windows 훅
+        private static Comm.WinAPI.winApi.HOOKPROC m_HookProc;  //훅 프로시저 (훅이 걸린 동안 GC에서 보호)
 
         public MsgBox(IWin32Window window)
         {
@@ -63,7 +64,7 @@ namespace Comm.MsgBox
             hInstance = Comm.WinAPI.winApi.GetCurrentThreadId();
 
             //윈도우 훅킹에 메시지박스을 감지, 메시지박스을 열때 Window 중앙에 위치한다.
-            m_Hook = Comm.WinAPI.winApi.SetWindowsHookEx(Comm.WinAPI.winApi.WH_CBT, new Comm.WinAPI.winApi.HOOKPROC(MessageBoxHookProc), hwnd, hInstance);
+            m_Hook = Comm.WinAPI.winApi.SetWindowsHookEx(Comm.WinAPI.winApi.WH_CBT, m_HookProc = new Comm.WinAPI.winApi.HOOKPROC(MessageBoxHookProc), hwnd, hInstance);
 
             //MessageBox창을 띄움
             return MessageBox.Show(window, text, caption, buttons, icon);

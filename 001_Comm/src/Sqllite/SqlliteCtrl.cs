@@ -83,8 +83,9 @@ namespace Comm.Sqllite
                     sqlCon.Dispose();
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                m_strError = e.Message;
             }
             return arrOutput;
         }
@@ -119,8 +120,9 @@ namespace Comm.Sqllite
                     sqlCon.Dispose();
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                m_strError = e.Message;
             }
             return arrOutput;
         }
@@ -137,16 +139,16 @@ namespace Comm.Sqllite
 
             try
             {   
-                SQLiteDataAdapter sqlAdapter = new SQLiteDataAdapter(str쿼리, strDBFile);
-
-                out_ds.Reset();   
-                
-                int recordCount = sqlAdapter.Fill(out_ds);
-
-             
+                using (SQLiteDataAdapter sqlAdapter = new SQLiteDataAdapter(str쿼리, strDBFile))
+                {
+                    out_ds.Reset();   
+                    
+                    int recordCount = sqlAdapter.Fill(out_ds);
+                }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                m_strError = e.Message;
             }
             
             return out_ds;
@@ -174,9 +176,9 @@ namespace Comm.Sqllite
                     
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                m_strError = e.Message;
             }
         }
     }

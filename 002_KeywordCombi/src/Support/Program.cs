@@ -26,6 +26,7 @@ namespace KeywordCombi.Support
             }
             else
                 MessageBox.Show(StringTable.GetString(2085));
+            GC.KeepAlive(mutex);
         }
     }
 }

@@ -60,7 +60,7 @@ namespace KeywordCombi.Support
                 request.CookieContainer = CookieContainer;
                 request.KeepAlive = true;
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     var encode = StringTable.GetString(2643);
