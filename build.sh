@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 dpkg -s mono-complete xvfb xauth libsqlite3-0 >/dev/null 2>&1 ||
   { apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete xvfb xauth libsqlite3-0; }
 dotnet build -v q -nologo tests/KeywordCombi.Tests.csproj
-dotnet build -v q -nologo 001_Comm/example/Example.csproj
+dotnet build -v q -nologo Comm/Example/Example.csproj
 export MONO_IOMAP=all
 
 # The stand-in server (stubs/server.py) answers for the vendor's server and the keyword service.
@@ -29,7 +29,7 @@ case "${1:-test}" in
     exit $status ;;
   start)
     stub_server
-    gui mono 002_KeywordCombi/bin/Debug/net48/KeywordCombi.exe ;;
+    gui mono KeywordCombi/bin/Debug/net48/KeywordCombi.exe ;;
   example)
-    mono 001_Comm/example/bin/Debug/net48/Example.exe "${@:2}" ;;
+    mono Comm/Example/bin/Debug/net48/Example.exe "${@:2}" ;;
 esac
