@@ -61,16 +61,16 @@ namespace Comm.Interface
         public static string UrlEncode(string urlText)
         {
             string strResult = "";
-            string[] asd = new string[urlText.Length];
+            string[] chars = new string[urlText.Length];
 
             for (int i = 0; i < urlText.Length; i++)
             {
-                asd[i] = urlText[i].ToString();
-                foreach (char s in asd[i].ToCharArray())
+                chars[i] = urlText[i].ToString();
+                foreach (char ch in chars[i].ToCharArray())
                 {
-                    int a = Convert.ToInt32(s);
-                    string x = String.Format("%{0:X}", a);
-                    strResult = strResult + x;
+                    int charCode = Convert.ToInt32(ch);
+                    string hex = String.Format("%{0:X}", charCode);
+                    strResult = strResult + hex;
                 }
             }
             

@@ -8,6 +8,6 @@ namespace KeywordCombi.Interface
         /// <summary>
         /// Starts null, so code reading the map must handle the unbuilt case.
         /// </summary>
-        private static Dictionary<char, char> keywordCharMap = null;
+        private static Dictionary<char, char> ksc5601Map = null;
     }
 }

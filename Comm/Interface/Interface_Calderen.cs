@@ -69,15 +69,15 @@ namespace Comm.Interface
         /// </summary>
         /// <param name="strAuthKey"></param>
         /// <param name="strUserID"></param>
-        /// <param name="nProdectcode"></param>
+        /// <param name="nProductCode"></param>
         /// <param name="nAppCode"></param>
         /// <param name="strMsg"></param>
         /// <returns></returns>
-        public int GetValidation(string strAuthKey, string strUserID, int nProdectcode, int nAppCode, ref string strMsg)
+        public int GetValidation(string strAuthKey, string strUserID, int nProductCode, int nAppCode, ref string strMsg)
         {
             
             string strUrl = Comm.Interface.Base.strCalderen_Url + "/dataLoader/validationInfo";
-            string strContents = "fields=" + m_cXmlMgr.MakeXML_ValidationInfo(strAuthKey, strUserID, nProdectcode.ToString(), nAppCode.ToString());
+            string strContents = "fields=" + m_cXmlMgr.MakeXML_ValidationInfo(strAuthKey, strUserID, nProductCode.ToString(), nAppCode.ToString());
             string strResData = "";
             if (!WebAgent.GetPostData(strUrl, strContents, ref strResData, ref strMsg))
             {
@@ -92,14 +92,14 @@ namespace Comm.Interface
         /// </summary>
         /// <param name="strAuthKey"></param>
         /// <param name="strUserID"></param>
-        /// <param name="nProdectcode"></param>
+        /// <param name="nProductCode"></param>
         /// <param name="nAppCode"></param>
         /// <param name="User"></param>
         /// <param name="strMsg"></param>
-        public int GetServiceInfo(string strAuthKey, string strUserID, int nProdectcode, int nAppCode, ref UserData User, ref string strMsg)
+        public int GetServiceInfo(string strAuthKey, string strUserID, int nProductCode, int nAppCode, ref UserData User, ref string strMsg)
         {
             string strUrl = Comm.Interface.Base.strCalderen_Url + "/dataLoader/serviceInfo";
-            string strContents = "fields=" + m_cXmlMgr.MakeXML_ServiceInfo(strAuthKey, strUserID, nProdectcode.ToString(), nAppCode.ToString());
+            string strContents = "fields=" + m_cXmlMgr.MakeXML_ServiceInfo(strAuthKey, strUserID, nProductCode.ToString(), nAppCode.ToString());
             string strResData = "";
             if (!WebAgent.GetPostData(strUrl, strContents, ref strResData, ref strMsg))
             {

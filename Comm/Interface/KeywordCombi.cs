@@ -15,7 +15,7 @@ namespace KeywordCombi.Interface
 		public static byte[] unicode2ksc5601(string text) {
 			List<byte> result = new List<byte>();
 
-			if (keywordCharMap == null) {
+			if (ksc5601Map == null) {
 				// 유니코드 -> KS C 5601 (EUC-KR 2바이트 영역 A1A1-FEFE) 매핑 생성
 				Dictionary<char, char> charMap = new Dictionary<char, char>();
 				Encoding ksc5601 = Encoding.GetEncoding(51949);
@@ -26,12 +26,12 @@ namespace KeywordCombi.Interface
 							charMap[chars[0]] = (char)((high << 8) | low);
 					}
 				}
-				keywordCharMap = charMap;
+				ksc5601Map = charMap;
 			}
 
 			foreach(char ch in text) {
-				if (keywordCharMap.ContainsKey(ch)) {
-					char code = keywordCharMap[ch];
+				if (ksc5601Map.ContainsKey(ch)) {
+					char code = ksc5601Map[ch];
 					result.Add((byte)(code >> 8));
 					result.Add((byte)(code & 0xff));
 				} else if (ch < 0xff) {

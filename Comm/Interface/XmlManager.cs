@@ -91,10 +91,10 @@ namespace KeywordCombi.Interface {
 		// 설명       : 서비스 기간 확인 XML파일 생성
 		// 매개변수   : strAuthKey			인증키
 		//				strUserID			사용자 ID
-		//				strProduceCode	    등록코드
+		//				strProductCode	    등록코드
 		//				strAppCode		    인증 코드
 		///////////////////////////////////////////////////////////////
-		public string MakeXML_ValidationInfo(string strAuthKey, string strUserID, string strProduceCode, string strAppCode) {
+		public string MakeXML_ValidationInfo(string strAuthKey, string strUserID, string strProductCode, string strAppCode) {
 			string strXmlDoc = string.Empty;
 
 			XmlDocument xmlReqDoc = new XmlDocument();
@@ -106,7 +106,7 @@ namespace KeywordCombi.Interface {
 			//사용자 ID
 			XmlNode strElmUserID = elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERID", Base.Base64Encoding(strUserID)));
 			//등록코드
-			XmlNode strElmProduceCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "PRODUCT_ID", Base.Base64Encoding(strProduceCode)));
+			XmlNode strElmProduceCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "PRODUCT_ID", Base.Base64Encoding(strProductCode)));
 			//인증 코드 
 			XmlNode strElmAppCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "APP_CODE", Base.Base64Encoding(strAppCode)));
 
@@ -119,10 +119,10 @@ namespace KeywordCombi.Interface {
 		// 설명       : 서비스 정보 정보 XML파일 생성
 		// 매개변수   : strAuthKey			인증키
 		//				strUserID			사용자 ID
-		//				strProduceCode	    등록코드
+		//				strProductCode	    등록코드
 		//				strAppCode		    인증 코드( Controller 프로그램 Key )
 		///////////////////////////////////////////////////////////////
-		public string MakeXML_ServiceInfo(string strAuthKey, string strUserID, string strProduceCode, string strAppCode) {
+		public string MakeXML_ServiceInfo(string strAuthKey, string strUserID, string strProductCode, string strAppCode) {
 			string strXmlDoc = string.Empty;
 
 			XmlDocument xmlReqDoc = new XmlDocument();
@@ -134,7 +134,7 @@ namespace KeywordCombi.Interface {
 			//사용자 ID
 			XmlNode strElmUserID = elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERID", Base.Base64Encoding(strUserID)));
 			//등록코드
-			XmlNode strElmProduceCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "PRODUCT_ID", Base.Base64Encoding(strProduceCode)));
+			XmlNode strElmProduceCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "PRODUCT_ID", Base.Base64Encoding(strProductCode)));
 			//인증 코드 
 			XmlNode strElmAppCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "APP_CODE", Base.Base64Encoding(strAppCode)));
 

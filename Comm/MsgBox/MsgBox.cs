@@ -55,16 +55,16 @@ namespace Comm.MsgBox
             
         private DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
-            IntPtr hwnd = IntPtr.Zero;
             IntPtr hInstance = IntPtr.Zero;
+            IntPtr threadId = IntPtr.Zero;
 
             //메시지박스를 띄워줄 Window의 인스턴스 핸들을 저장해둔다.
-            hwnd = Comm.WinAPI.winApi.GetWindowLong(window.Handle, Comm.WinAPI.winApi.GWL_HINSTANCE);
+            hInstance = Comm.WinAPI.winApi.GetWindowLong(window.Handle, Comm.WinAPI.winApi.GWL_HINSTANCE);
 
-            hInstance = Comm.WinAPI.winApi.GetCurrentThreadId();
+            threadId = Comm.WinAPI.winApi.GetCurrentThreadId();
 
             //윈도우 훅킹에 메시지박스을 감지, 메시지박스을 열때 Window 중앙에 위치한다.
-            m_Hook = Comm.WinAPI.winApi.SetWindowsHookEx(Comm.WinAPI.winApi.WH_CBT, m_HookProc = new Comm.WinAPI.winApi.HOOKPROC(MessageBoxHookProc), hwnd, hInstance);
+            m_Hook = Comm.WinAPI.winApi.SetWindowsHookEx(Comm.WinAPI.winApi.WH_CBT, m_HookProc = new Comm.WinAPI.winApi.HOOKPROC(MessageBoxHookProc), hInstance, threadId);
 
             //MessageBox창을 띄움
             return MessageBox.Show(window, text, caption, buttons, icon);
@@ -97,12 +97,12 @@ namespace Comm.MsgBox
 
                 Comm.WinAPI.winApi.SetWindowPos(wParam, 0, Left, Top, 0, 0, Comm.WinAPI.winApi.SWP_NOSIZE | Comm.WinAPI.winApi.SWP_NOZORDER | Comm.WinAPI.winApi.SWP_NOACTIVATE);
 
-                IntPtr const1 = Comm.WinAPI.winApi.CallNextHookEx(m_Hook, nCode, wParam, lParam);
+                IntPtr hookResult = Comm.WinAPI.winApi.CallNextHookEx(m_Hook, nCode, wParam, lParam);
 
                 bool br = Comm.WinAPI.winApi.UnhookWindowsHookEx(m_Hook);
                 m_Hook = (IntPtr) 0;
 
-                return const1;
+                return hookResult;
 
             }
             return Comm.WinAPI.winApi.CallNextHookEx(m_Hook, nCode, wParam, lParam);

@@ -134,12 +134,12 @@ namespace Comm.Sqllite
         /// <returns></returns>
         public static System.Data.DataSet SelectAdapter(String str쿼리)
         {
-            string strDBFile = "Data Source=" + m_strDBFile;
+            string strConnection = "Data Source=" + m_strDBFile;
             System.Data.DataSet out_ds = new System.Data.DataSet();
 
             try
             {   
-                using (SQLiteDataAdapter sqlAdapter = new SQLiteDataAdapter(str쿼리, strDBFile))
+                using (SQLiteDataAdapter sqlAdapter = new SQLiteDataAdapter(str쿼리, strConnection))
                 {
                     out_ds.Reset();   
                     

@@ -15,7 +15,7 @@ namespace Comm.log
         /// <summary>
         /// Log Singleton Instance
         /// </summary>
-        private static LogInfo Singletone;
+        private static LogInfo _singleton;
 
         /// <summary>
         /// Log Instance
@@ -58,8 +58,8 @@ namespace Comm.log
         /// </summary>
         private static LogInfo Singleton
         {
-            get { return Singletone; }
-            set { Singletone = value; }
+            get { return _singleton; }
+            set { _singleton = value; }
         }
 
         /// <summary>

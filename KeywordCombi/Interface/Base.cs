@@ -53,15 +53,15 @@ namespace KeywordCombi.Interface
         public static string UrlEncode(string urlText)
         {
             string sReturn = "";
-            string[] URL2 = new String[urlText.Length];
+            string[] chars = new String[urlText.Length];
             for (int i = 0; i < urlText.Length; i++)
             {
-                URL2[i] = urlText[i].ToString();
-                foreach (var c in URL2[i].ToCharArray())
+                chars[i] = urlText[i].ToString();
+                foreach (var c in chars[i].ToCharArray())
                 {
-                    Int32 Charcode = Convert.ToInt32(c);
-                    string hex1 = String.Format(Support.StringTable.GetString(2492), Charcode);
-                    sReturn += (Support.StringTable.GetString(2503) + hex1);
+                    Int32 charCode = Convert.ToInt32(c);
+                    string hex = String.Format(Support.StringTable.GetString(2492), charCode);
+                    sReturn += (Support.StringTable.GetString(2503) + hex);
                 }
             }
 

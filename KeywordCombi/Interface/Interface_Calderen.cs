@@ -6,7 +6,7 @@ namespace KeywordCombi.Interface
 {
     public class Interface_Calderen
     {
-        XmlManager XManger = new XmlManager();
+        XmlManager m_cXmlMgr = new XmlManager();
 
         public Interface_Calderen()
         {
@@ -22,7 +22,7 @@ namespace KeywordCombi.Interface
             int nRst = 0;
 
             string URL = Base.strCalderen_Url + Support.StringTable.GetString(3174);
-            string strData = string.Format(Support.StringTable.GetString(3187), XManger.Make_UserLogin(strUserID, strUserPW, nAppCode.ToString()));
+            string strData = string.Format(Support.StringTable.GetString(3187), m_cXmlMgr.Make_UserLogin(strUserID, strUserPW, nAppCode.ToString()));
 
             string strResponse = "";
             if (WebAgent.GetPostData(URL, strData, ref strResponse, ref strMsg) == false)
@@ -33,11 +33,11 @@ namespace KeywordCombi.Interface
 
             // The auth key is parsed only after the general result code reports 0. A nonzero code
             // is returned as is, with strMsg set by the parser.
-            nRst = XManger.Parser_Result(strResponse, ref strMsg);
+            nRst = m_cXmlMgr.Parser_Result(strResponse, ref strMsg);
 
             if (nRst == 0)
             {
-                if (XManger.Parser_LoginData(strResponse, ref strMsg, ref User.strAuthKey) == false)
+                if (m_cXmlMgr.Parser_LoginData(strResponse, ref strMsg, ref User.strAuthKey) == false)
                 {
                     nRst = -1;
                 }
@@ -52,7 +52,7 @@ namespace KeywordCombi.Interface
         public int Logout(string strAuthKey, string strUserID, int nAppCode)
         {
             string URL = Base.strCalderen_Url + Support.StringTable.GetString(3208);
-            string strData = string.Format(Support.StringTable.GetString(3187), XManger.Make_UserLogout(strAuthKey, strUserID, nAppCode.ToString()));
+            string strData = string.Format(Support.StringTable.GetString(3187), m_cXmlMgr.Make_UserLogout(strAuthKey, strUserID, nAppCode.ToString()));
 
             string strResponse = "";
             string strMsg = "";
@@ -61,17 +61,17 @@ namespace KeywordCombi.Interface
                 return -1;
             }
 
-            return XManger.Parser_Result(strResponse, ref strMsg);
+            return m_cXmlMgr.Parser_Result(strResponse, ref strMsg);
         }
 
         /// <summary>
         /// The result is the parsed response code, or -1 when the request could not be sent. strMsg
         /// carries the detail in both cases.
         /// </summary>
-        public int GetValidation(string strAuthKey, string strUserID, int nProdectcode, int nAppCode, ref string strMsg)
+        public int GetValidation(string strAuthKey, string strUserID, int nProductCode, int nAppCode, ref string strMsg)
         {
             string URL = Base.strCalderen_Url + Support.StringTable.GetString(3223);
-            string strData = string.Format(Support.StringTable.GetString(3187), XManger.MakeXML_ValidationInfo(strAuthKey, strUserID, nProdectcode.ToString(), nAppCode.ToString()));
+            string strData = string.Format(Support.StringTable.GetString(3187), m_cXmlMgr.MakeXML_ValidationInfo(strAuthKey, strUserID, nProductCode.ToString(), nAppCode.ToString()));
 
             string strResponse = "";
             if (WebAgent.GetPostData(URL, strData, ref strResponse, ref strMsg) == false)
@@ -79,13 +79,13 @@ namespace KeywordCombi.Interface
                 return -1;
             }
 
-            return XManger.Parser_Result(strResponse, ref strMsg);
+            return m_cXmlMgr.Parser_Result(strResponse, ref strMsg);
         }
 
-        public int GetServiceInfo(string strAuthKey, string strUserID, int nProdectcode, int nAppCode, ref UserData User, ref string strMsg)
+        public int GetServiceInfo(string strAuthKey, string strUserID, int nProductCode, int nAppCode, ref UserData User, ref string strMsg)
         {
             string URL = Base.strCalderen_Url + Support.StringTable.GetString(3246);
-            string strData = string.Format(Support.StringTable.GetString(3187), XManger.MakeXML_ServiceInfo(strAuthKey, strUserID, nProdectcode.ToString(), nAppCode.ToString()));
+            string strData = string.Format(Support.StringTable.GetString(3187), m_cXmlMgr.MakeXML_ServiceInfo(strAuthKey, strUserID, nProductCode.ToString(), nAppCode.ToString()));
 
             string strResponse = "";
             if (WebAgent.GetPostData(URL, strData, ref strResponse, ref strMsg) == false)
@@ -95,7 +95,7 @@ namespace KeywordCombi.Interface
 
             // Success is decided by Parser_ServiceInfo, which also writes the service end date
             // into User.
-            return XManger.Parser_ServiceInfo(strResponse, ref strMsg, ref User.strServiceEnddate);
+            return m_cXmlMgr.Parser_ServiceInfo(strResponse, ref strMsg, ref User.strServiceEnddate);
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace KeywordCombi.Interface
         public int GetOpenAPIInfo(string strAuthKey, int nOpenAPIType, ref string strMsg, ref string strAPIKey, ref string strAPIAuthKey, ref string strCustomerID)
         {
             string URL = Base.strCalderen_Url + Support.StringTable.GetString(3271);
-            string strData = string.Format(Support.StringTable.GetString(3187), XManger.MakeXML_OpenAPIkeyInfo(strAuthKey, nOpenAPIType));
+            string strData = string.Format(Support.StringTable.GetString(3187), m_cXmlMgr.MakeXML_OpenAPIkeyInfo(strAuthKey, nOpenAPIType));
 
             string strResponse = "";
             if (WebAgent.GetPostData(URL, strData, ref strResponse, ref strMsg) == false)
@@ -113,7 +113,7 @@ namespace KeywordCombi.Interface
                 return -1;
             }
 
-            return XManger.Parser_OpenAPIKeyInfo(strResponse, ref strMsg, ref strAPIKey, ref strAPIAuthKey, ref strCustomerID);
+            return m_cXmlMgr.Parser_OpenAPIKeyInfo(strResponse, ref strMsg, ref strAPIKey, ref strAPIAuthKey, ref strCustomerID);
         }
     }   //class_Interface_Calderen
 }

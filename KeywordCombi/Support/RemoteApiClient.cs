@@ -31,8 +31,8 @@ namespace KeywordCombi.Support
                 foreach (var ch in chars[i].ToCharArray())
                 {
                     Int32 charCode = Convert.ToInt32(ch);
-                    string hex1 = String.Format(StringTable.GetString(2492), charCode);
-                    result += (StringTable.GetString(2503) + hex1);
+                    string hex = String.Format(StringTable.GetString(2492), charCode);
+                    result += (StringTable.GetString(2503) + hex);
                 }
             }
 
@@ -67,15 +67,15 @@ namespace KeywordCombi.Support
                     var encoding = System.Text.Encoding.GetEncoding(encode);
                     Stream stream = response.GetResponseStream();
                     StreamReader reader = new StreamReader(stream, encoding);
-                    string strHtmlData = reader.ReadToEnd();
+                    string strJsonData = reader.ReadToEnd();
                     request.Abort();
                     stream.Close();
                     reader.Close();
 
-                    JObject joj = JObject.Parse(strHtmlData);
+                    JObject json = JObject.Parse(strJsonData);
                     // Each indexer throws if its key is missing. That exception is caught below
                     // and reported as a failure.
-                    JToken selected = joj[StringTable.GetString(2654)][StringTable.GetString(2685)][StringTable.GetString(2724)][StringTable.GetString(2733)];
+                    JToken selected = json[StringTable.GetString(2654)][StringTable.GetString(2685)][StringTable.GetString(2724)][StringTable.GetString(2733)];
                     // The selected token holds a JSON array as text. It is parsed again, and only
                     // the first element's list is used.
                     JArray itemAry = JArray.Parse(JArray.Parse(selected.ToString())[0][StringTable.GetString(2744)].ToString());

@@ -10,12 +10,12 @@ namespace KeywordCombi.Support
     using KeywordCombi;
 
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0"), DebuggerNonUserCode, CompilerGenerated]
-    class Resources2
+    class Resources
     {
         static ResourceManager resourceMan;
         static CultureInfo resourceCulture;
 
-        internal Resources2()
+        internal Resources()
         {
         }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -24,7 +24,7 @@ namespace KeywordCombi.Support
             get
             {
                 if (resourceMan == null)
-                    resourceMan = new ResourceManager(StringTable.GetString(2120), typeof(Resources2).Assembly);
+                    resourceMan = new ResourceManager(StringTable.GetString(2120), typeof(Resources).Assembly);
                 return resourceMan;
             }
         }
