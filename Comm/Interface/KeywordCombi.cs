@@ -103,8 +103,6 @@ namespace KeywordCombi.Interface
 
 				StreamWriter swReq = new StreamWriter(httpReq.GetRequestStream());
 
-				byte[] bytes = System.Text.Encoding.Default.GetBytes(postData);
-
 				// Send parameter
 				swReq.Write(postData);
 				swReq.Close();

@@ -44,18 +44,16 @@ namespace KeywordCombi.Interface {
 		//				strAppCode		    인증 코드( Controller 프로그램 Key )
 		///////////////////////////////////////////////////////////////
 		public string Make_UserLogin(string strUserID, string strUserPW, string strAppCode) {
-			string strXmlDoc = string.Empty;
-
 			XmlDocument xmlReqDoc = new XmlDocument();
 			XmlNode elementCommand = xmlReqDoc.CreateNode(XmlNodeType.Element, "COMMAND", string.Empty);
-			XmlNode xmlElement = xmlReqDoc.AppendChild(elementCommand);
+			xmlReqDoc.AppendChild(elementCommand);
 
 			//사용자ID
-			XmlNode strElmUserID = elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERID", Base.Base64Encoding(strUserID)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERID", Base.Base64Encoding(strUserID)));
 			//사용자 암호 
-			XmlNode strElmUserPW = elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERPW", Base.Base64Encoding(strUserPW)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERPW", Base.Base64Encoding(strUserPW)));
 			//사용자 인증 코드 
-			XmlNode strElmAppCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "APP_CODE", Base.Base64Encoding(strAppCode)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "APP_CODE", Base.Base64Encoding(strAppCode)));
 
 			return Base.UrlEncode(xmlReqDoc.OuterXml);
 		}
@@ -69,18 +67,16 @@ namespace KeywordCombi.Interface {
 		//				strAppCode		    인증 코드( Controller 프로그램 Key )
 		///////////////////////////////////////////////////////////////
 		public string Make_UserLogout(string strAuthKey, string strUserID, string strAppCode) {
-			string strXmlDoc = string.Empty;
-
 			XmlDocument xmlReqDoc = new XmlDocument();
 			XmlNode elementCommand = xmlReqDoc.CreateNode(XmlNodeType.Element, "COMMAND", string.Empty);
-			XmlNode xmlElement = xmlReqDoc.AppendChild(elementCommand);
+			xmlReqDoc.AppendChild(elementCommand);
 
 			//인증키
-			XmlNode strElmAuthKey = elementCommand.AppendChild(CreateNode(xmlReqDoc, "AUTH_KEY", Base.Base64Encoding(strAuthKey)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "AUTH_KEY", Base.Base64Encoding(strAuthKey)));
 			//사용자 ID
-			XmlNode strElmUserID = elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERID", Base.Base64Encoding(strUserID)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERID", Base.Base64Encoding(strUserID)));
 			//사용자 인증 코드 
-			XmlNode strElmAppCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "APP_CODE", Base.Base64Encoding(strAppCode)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "APP_CODE", Base.Base64Encoding(strAppCode)));
 
 			return Base.UrlEncode(xmlReqDoc.OuterXml);
 		}
@@ -95,20 +91,18 @@ namespace KeywordCombi.Interface {
 		//				strAppCode		    인증 코드
 		///////////////////////////////////////////////////////////////
 		public string MakeXML_ValidationInfo(string strAuthKey, string strUserID, string strProductCode, string strAppCode) {
-			string strXmlDoc = string.Empty;
-
 			XmlDocument xmlReqDoc = new XmlDocument();
 			XmlNode elementCommand = xmlReqDoc.CreateNode(XmlNodeType.Element, "COMMAND", string.Empty);
-			XmlNode xmlElement = xmlReqDoc.AppendChild(elementCommand);
+			xmlReqDoc.AppendChild(elementCommand);
 
 			//인증키
-			XmlNode strElmAuthKey = elementCommand.AppendChild(CreateNode(xmlReqDoc, "AUTH_KEY", Base.Base64Encoding(strAuthKey)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "AUTH_KEY", Base.Base64Encoding(strAuthKey)));
 			//사용자 ID
-			XmlNode strElmUserID = elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERID", Base.Base64Encoding(strUserID)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERID", Base.Base64Encoding(strUserID)));
 			//등록코드
-			XmlNode strElmProduceCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "PRODUCT_ID", Base.Base64Encoding(strProductCode)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "PRODUCT_ID", Base.Base64Encoding(strProductCode)));
 			//인증 코드 
-			XmlNode strElmAppCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "APP_CODE", Base.Base64Encoding(strAppCode)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "APP_CODE", Base.Base64Encoding(strAppCode)));
 
 			return Base.UrlEncode(xmlReqDoc.OuterXml);
 		}
@@ -123,27 +117,23 @@ namespace KeywordCombi.Interface {
 		//				strAppCode		    인증 코드( Controller 프로그램 Key )
 		///////////////////////////////////////////////////////////////
 		public string MakeXML_ServiceInfo(string strAuthKey, string strUserID, string strProductCode, string strAppCode) {
-			string strXmlDoc = string.Empty;
-
 			XmlDocument xmlReqDoc = new XmlDocument();
 			XmlNode elementCommand = xmlReqDoc.CreateNode(XmlNodeType.Element, "COMMAND", string.Empty);
-			XmlNode xmlElement = xmlReqDoc.AppendChild(elementCommand);
+			xmlReqDoc.AppendChild(elementCommand);
 
 			//인증키
-			XmlNode strElmAuthKey = elementCommand.AppendChild(CreateNode(xmlReqDoc, "AUTH_KEY", Base.Base64Encoding(strAuthKey)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "AUTH_KEY", Base.Base64Encoding(strAuthKey)));
 			//사용자 ID
-			XmlNode strElmUserID = elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERID", Base.Base64Encoding(strUserID)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "USERID", Base.Base64Encoding(strUserID)));
 			//등록코드
-			XmlNode strElmProduceCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "PRODUCT_ID", Base.Base64Encoding(strProductCode)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "PRODUCT_ID", Base.Base64Encoding(strProductCode)));
 			//인증 코드 
-			XmlNode strElmAppCode = elementCommand.AppendChild(CreateNode(xmlReqDoc, "APP_CODE", Base.Base64Encoding(strAppCode)));
+			elementCommand.AppendChild(CreateNode(xmlReqDoc, "APP_CODE", Base.Base64Encoding(strAppCode)));
 
 			return Base.UrlEncode(xmlReqDoc.OuterXml);
 		}
 
 		public string MakeXML_OpenAPIkeyInfo(string strAuthKey, int nOpenAPIType) {
-			string strXmlDoc = string.Empty;
-
 			XmlDocument xmlReqDoc = new XmlDocument();
 			XmlNode elementCommand = xmlReqDoc.CreateNode(XmlNodeType.Element, "COMMAND", string.Empty);
 			xmlReqDoc.AppendChild(elementCommand);

@@ -7,7 +7,7 @@ namespace Comm.MsgBox
     public class MsgBox
     {
         private IWin32Window window;
-        private IntPtr m_Hook = (IntPtr) 0;                     //Windows 훅
+        private IntPtr m_Hook = IntPtr.Zero;                    //Windows 훅
         private static Comm.WinAPI.winApi.HOOKPROC m_HookProc;  //훅 프로시저 (훅이 걸린 동안 GC에서 보호)
 
         public MsgBox(IWin32Window window)
@@ -81,7 +81,7 @@ namespace Comm.MsgBox
                 Comm.WinAPI.winApi.RECT childRect = new Comm.WinAPI.winApi.RECT(0, 0, 0, 0);
 
                 //부모창 크기 가져옴
-                bool fr = Comm.WinAPI.winApi.GetWindowRect(window.Handle, out parentRect);
+                Comm.WinAPI.winApi.GetWindowRect(window.Handle, out parentRect);
                 
                 //메세지창 크기 가져옴.
                 Comm.WinAPI.winApi.GetWindowRect(wParam, out childRect);
@@ -99,8 +99,8 @@ namespace Comm.MsgBox
 
                 IntPtr hookResult = Comm.WinAPI.winApi.CallNextHookEx(m_Hook, nCode, wParam, lParam);
 
-                bool br = Comm.WinAPI.winApi.UnhookWindowsHookEx(m_Hook);
-                m_Hook = (IntPtr) 0;
+                Comm.WinAPI.winApi.UnhookWindowsHookEx(m_Hook);
+                m_Hook = IntPtr.Zero;
 
                 return hookResult;
 

@@ -143,7 +143,7 @@ namespace Comm.Sqllite
                 {
                     out_ds.Reset();   
                     
-                    int recordCount = sqlAdapter.Fill(out_ds);
+                    sqlAdapter.Fill(out_ds);
                 }
             }
             catch (Exception e)
@@ -168,7 +168,7 @@ namespace Comm.Sqllite
                     using (SQLiteCommand cmd = sqlCon.CreateCommand())
                     {                  
                         cmd.CommandText = str쿼리;
-                        int recordNum = cmd.ExecuteNonQuery();
+                        cmd.ExecuteNonQuery();
                     }
                     
                     sqlCon.Close();

@@ -50,7 +50,6 @@ namespace Comm.log
             hierarchy.Root.Level = Level.All;
 
             _logger = LogManager.GetLogger("MainFileForm");
-            Logger logger = (Logger)_logger.Logger;
         }
 
         /// <summary>
